@@ -160,10 +160,9 @@ namespace RandomCharacter
                         string rdata = string.Empty;
                         for (int j = 0; j < this.num_CharLength.Value; j++)
                         {
-							int a = GetRandomIndex(r, arry.Count);
 							// Each list entry is appended whole, so an entry longer than one
 							// character adds more than one character to the string.
-							rdata += arry[a];
+							rdata += arry[GetRandomIndex(r, arry.Count)];
                         }
                         output.AppendText(rdata + "\r\n");
                     }
