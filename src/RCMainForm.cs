@@ -239,7 +239,7 @@ namespace RandomCharacter
 		/// <returns>乱数</returns>
 		private static int GetRandomIndex(RandomNumberGenerator rng, int max)
 		{
-			// max must be positive; a zero max throws DivideByZeroException in the modulo above.
+			// max must be positive; a zero max throws DivideByZeroException in the modulo below.
 			// The caller only passes a list count greater than 9.
 			byte[] buf = new byte[4];
 			// limit is the largest multiple of max not above uint.MaxValue. Values at or above it
